@@ -20,7 +20,7 @@ public class menuInputTerminalController : MonoBehaviour
         Debug.Log(contents);
 
         //commands 
-        foreach (string a in contents.Replace('\n', ' ').Replace('\r', ' ').Split(';'))
+        foreach (string a in contents.Replace('\n', ' ').Replace('\r', ' ').Split(';').Select(c => c.Trim()))
         {
             string[] args = a.Split(' ');
             // remove any null or emptystring elements
@@ -38,8 +38,8 @@ public class menuInputTerminalController : MonoBehaviour
 
             if (args.Length > 1)
             {
-                // Tested on the raw text, so a leading space stops "load" from matching;
-                // everything after "load " is taken as the name, spaces and all.
+                // Each command is trimmed, so "load" matches after a ';' too; everything after
+                // "load " is taken as the name, spaces and all.
                 if (a.StartsWith("load "))
                 {
                     Debug.LogFormat("loading the preset: {0}", a.Remove(0, 5));
