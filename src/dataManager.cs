@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -19,7 +20,6 @@ public class dataManager : MonoBehaviour
     public void Save()
     {
         string json = JsonUtility.ToJson(worldObject);
-        // WriteToFile has an empty body, so Save has no effect yet.
         WriteToFile(levelsJSON, json);
     }
 
@@ -37,6 +37,7 @@ public class dataManager : MonoBehaviour
 
     private void WriteToFile(TextAsset textAssetFile, string json)
     {
+        File.WriteAllText(GetFilePath(file), json);
     }
 
     private string ReadFromFile(TextAsset textAssetFile)

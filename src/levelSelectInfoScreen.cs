@@ -17,8 +17,7 @@ public class levelSelectInfoScreen : MonoBehaviour
 
     public void UpdatePos()
     {
-        // Eases 20% of the gap per 60 fps frame. It only moves when UpdatePos is called;
-        // targetDist is not used here.
+        // Eases 20% of the gap per 60 fps frame; targetDist is not used here.
         transform.position += (Camera.main.transform.position + Camera.main.transform.forward * 55 - transform.position) * 0.2f * Time.deltaTime * 60;
         transform.position = new Vector3(transform.position.x, playerObj.transform.position.y, transform.position.z);
     }
@@ -33,7 +32,7 @@ public class levelSelectInfoScreen : MonoBehaviour
         rotation.y += (Camera.main.transform.eulerAngles.y - rotation.y) * 0.2f * Time.deltaTime * 60;
         rotation.z += (Camera.main.transform.eulerAngles.z - rotation.z) * 0.2f * Time.deltaTime * 60;
         transform.eulerAngles = rotation;
-
+        UpdatePos();
 
     }
 }
