@@ -6,14 +6,8 @@ using Xunit;
 /// <summary>
 /// The arena's hazards, built and run by the example's arena step.
 /// </summary>
-public class ArenaTests
+public class ArenaTests : GameTest
 {
-    public ArenaTests()
-    {
-        Host.Begin();
-        SettingsScript.Instance.loadPresetName("default");
-    }
-
     static T[] All<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>();
 
     static float Depth(crusherScript crusher) => crusher.axis == 1 ? crusher.topCube.transform.localScale.z : crusher.topCube.transform.localScale.x;

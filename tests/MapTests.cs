@@ -8,14 +8,8 @@ using Xunit;
 /// <summary>
 /// The level map, built and walked by the example's map step.
 /// </summary>
-public class MapTests
+public class MapTests : GameTest
 {
-    public MapTests()
-    {
-        Host.Begin();
-        SettingsScript.Instance.loadPresetName("default");
-    }
-
     static string Output(Action run)
     {
         TextWriter console = Console.Out;

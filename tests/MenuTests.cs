@@ -4,16 +4,23 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The menu console, driven through submitTerminal as the example joins it.
+/// Starts each test as the example starts: the settings object made once, every setting at its
+/// default.
 /// </summary>
-public class MenuTests
+public abstract class GameTest
 {
-    public MenuTests()
+    protected GameTest()
     {
         Host.Begin();
         SettingsScript.Instance.loadPresetName("default");
     }
+}
 
+/// <summary>
+/// The menu console, driven through submitTerminal as the example joins it.
+/// </summary>
+public class MenuTests : GameTest
+{
     static object Setting(string name) => SettingsScript.Instance.Vars[name];
 
     [Fact]
