@@ -136,7 +136,7 @@ public class crusherScript : MonoBehaviour
 
     /// <summary>
     /// Lines are drawn in the parent's local space, so they move with the laser group; each line
-    /// destroys itself after duration seconds.
+    /// and its material are destroyed after duration seconds.
     /// </summary>
     void StartLaser(GameObject parentObj, Vector3 start, Vector3 end, Color color, float duration = 0.2f)
     {
@@ -152,5 +152,6 @@ public class crusherScript : MonoBehaviour
         lr.SetPosition(0, start);
         lr.SetPosition(1, end);
         Destroy(myLine, duration);
+        Destroy(lr.material, duration);
     }
 }

@@ -27,12 +27,11 @@ public class dataManager : MonoBehaviour
     {
         worldObject = new WorldClass();
 
-        // Reads from the TextAsset, not from persistentDataPath. The log lines below need at least
-        // two items or they throw.
+        // Reads from the TextAsset, not from persistentDataPath. Logs the first two items' names.
         JsonUtility.FromJsonOverwrite(ReadFromFile(levelsJSON), worldObject);
         Debug.Log(worldObject.worldName);
-        Debug.Log(worldObject.items[0].displayName);
-        Debug.Log(worldObject.items[1].displayName);
+        if (worldObject.items.Count > 0) Debug.Log(worldObject.items[0].displayName);
+        if (worldObject.items.Count > 1) Debug.Log(worldObject.items[1].displayName);
     }
 
     private void WriteToFile(TextAsset textAssetFile, string json)

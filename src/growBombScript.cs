@@ -78,9 +78,9 @@ public class growBombScript : MonoBehaviour
                 (growTarget * 1f - transform.localScale.y) * growScale,
                 (growTarget * 1f - transform.localScale.z) * growScale) * Time.deltaTime;
                 transform.position += new Vector3(0, upwardSpeed, 0) * Time.deltaTime;
-                // Speed grows by 0.4 per frame, so the rise accelerates faster at higher frame
-                // rates. At height 30 the bomb is removed.
-                upwardSpeed += 0.4f;
+                // Speed grows by 0.4 per 60 fps frame, the same at any frame rate. At height 30 the
+                // bomb is removed.
+                upwardSpeed += 0.4f * Time.deltaTime * 60;
                 if (transform.position.y >= 30)
                 {
                     Destroy(gameObject);

@@ -29,9 +29,9 @@ public class holeObstacleScript : MonoBehaviour
 
         float worldHeight = 0.9f;
 
-        // The root is placed at the near edge first so the slab's initial clamp below measures
-        // against that edge.
-        transform.position = new Vector3(0, worldHeight, -worldSize / 2);
+        // The root is placed at the near corner first so the slab's initial clamp below measures
+        // against an edge on either axis.
+        transform.position = new Vector3(-worldSize / 2, worldHeight, -worldSize / 2);
 
 
 

@@ -27,10 +27,9 @@ public class levelSelectInfoScreen : MonoBehaviour
     void Update()
     {
         Vector3 rotation = transform.eulerAngles;
-        // Euler angles wrap at 360, so crossing that boundary makes the easing spin the long way
-        // round.
-        rotation.y += (Camera.main.transform.eulerAngles.y - rotation.y) * 0.2f * Time.deltaTime * 60;
-        rotation.z += (Camera.main.transform.eulerAngles.z - rotation.z) * 0.2f * Time.deltaTime * 60;
+        // Euler angles wrap at 360, so the easing takes the shorter way round.
+        rotation.y += Mathf.DeltaAngle(rotation.y, Camera.main.transform.eulerAngles.y) * 0.2f * Time.deltaTime * 60;
+        rotation.z += Mathf.DeltaAngle(rotation.z, Camera.main.transform.eulerAngles.z) * 0.2f * Time.deltaTime * 60;
         transform.eulerAngles = rotation;
         UpdatePos();
 
