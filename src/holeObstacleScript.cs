@@ -21,7 +21,7 @@ public class holeObstacleScript : MonoBehaviour
     void Start()
     {
         holeSize = (float)SettingsScript.Instance.Vars["basicWallsHoleSize"];
-        worldSize = (float)SettingsScript.Instance.GetCalculation("basicWallsArea");
+        worldSize = SettingsScript.Instance.GetCalculation("basicWallsArea");
         thickness = (float)SettingsScript.Instance.Vars["basicWallsWidth"];
         height = (float)SettingsScript.Instance.Vars["basicWallsHeight"];
         moveSpeed = (float)SettingsScript.Instance.Vars["basicWallsMoveSpeed"];
